@@ -1,0 +1,29 @@
+using System;
+using System.Windows.Forms;
+
+namespace SoldeRo
+{
+    class DeleteToolStripButton : ToolStripButton
+    {
+        private BindingSource _binding;
+
+        public DeleteToolStripButton()
+        {
+            _binding = null;
+        }
+
+        public BindingSource Binding
+        {
+            get { return (_binding); }
+            set { _binding = value; }
+        }
+
+        protected override void OnClick(EventArgs e)
+        {
+            // The click only goes through when the current row has a CommandString; Binding must
+            // be set first, because Current is read with no null check.
+            if (((CommandData)_binding.Current).CommandString != null)
+                base.OnClick(e);
+        }
+    }
+}

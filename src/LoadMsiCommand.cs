@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+
+namespace SoldeRo
+{
+    class LoadMsiCommand
+    {
+        ZendadorMsiPackage _package;
+
+        public LoadMsiCommand(ZendadorMsiPackage Package)
+        {
+            _package = Package;
+        }
+
+        public List<List<CommandData>>LoadMsi()
+        {
+            try
+            {
+                // The list order Install, Maintenance, Uninstall sets the tab order and must match
+                // the BindingSource list handed to PositionUpDownController.
+                List<CommandData> _installRefences = _package.ReadPropertyValue(CommandData.MSIUsage.Install);
+                List<CommandData> _maintenanceRefences = _package.ReadPropertyValue(CommandData.MSIUsage.Maintenance);
+                List<CommandData> _uninstallRefences = _package.ReadPropertyValue(CommandData.MSIUsage.Uninstall);
+
+                List<List <CommandData>> _commandList = new List<List<CommandData>>();
+                _commandList.Add(_installRefences);
+                _commandList.Add(_maintenanceRefences);
+                _commandList.Add(_uninstallRefences);
+
+                return (_commandList);
+            }
+            catch 
+            {
+                return (null);
+            }
+        }
+    }
+}
