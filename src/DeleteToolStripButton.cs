@@ -20,9 +20,9 @@ namespace SoldeRo
 
         protected override void OnClick(EventArgs e)
         {
-            // The click only goes through when the current row has a CommandString; Binding must
-            // be set first, because Current is read with no null check.
-            if (((CommandData)_binding.Current).CommandString != null)
+            // The click only goes through when there is a current row and it has a CommandString;
+            // Binding must be set first.
+            if (_binding.Current != null && ((CommandData)_binding.Current).CommandString != null)
                 base.OnClick(e);
         }
     }

@@ -87,6 +87,10 @@ public class MainFormTests
             Button("Löschen").PerformClick();
             Assert.Same(Added, Maintenance.Cast<CommandData>().Single());
             Assert.Equal(2, Install.Count);
+
+            Tabs.SelectedIndex = 2;
+            Button("Löschen").PerformClick();
+            Assert.Empty(Binding(2));
         }
     }
 
