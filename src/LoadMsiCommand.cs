@@ -17,14 +17,14 @@ namespace SoldeRo
             {
                 // The list order Install, Maintenance, Uninstall sets the tab order and must match
                 // the BindingSource list handed to PositionUpDownController.
-                List<CommandData> _installRefences = _package.ReadPropertyValue(CommandData.MSIUsage.Install);
-                List<CommandData> _maintenanceRefences = _package.ReadPropertyValue(CommandData.MSIUsage.Maintenance);
-                List<CommandData> _uninstallRefences = _package.ReadPropertyValue(CommandData.MSIUsage.Uninstall);
+                List<CommandData> _installCommands = _package.ReadPropertyValue(CommandData.MSIUsage.Install);
+                List<CommandData> _maintenanceCommands = _package.ReadPropertyValue(CommandData.MSIUsage.Maintenance);
+                List<CommandData> _uninstallCommands = _package.ReadPropertyValue(CommandData.MSIUsage.Uninstall);
 
                 List<List <CommandData>> _commandList = new List<List<CommandData>>();
-                _commandList.Add(_installRefences);
-                _commandList.Add(_maintenanceRefences);
-                _commandList.Add(_uninstallRefences);
+                _commandList.Add(_installCommands);
+                _commandList.Add(_maintenanceCommands);
+                _commandList.Add(_uninstallCommands);
 
                 return (_commandList);
             }
